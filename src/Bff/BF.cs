@@ -249,9 +249,9 @@ namespace Bff
 			bool isValid = true;
 			// The probe creates a real folder under the temp path, so a name that already exists
 			// there reports invalid even if it would be legal elsewhere.
-			System.IO.DirectoryInfo DI = new System.IO.DirectoryInfo(sPath);
 			try
 			{
+				System.IO.DirectoryInfo DI = new System.IO.DirectoryInfo(sPath);
 				if(DI.Exists)
 				{
 					isValid = false;
