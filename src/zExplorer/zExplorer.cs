@@ -338,13 +338,13 @@ namespace zExplorer
 				string FileSep = ".";
 
 				int FileCount = 0;
-				// GetFiles returns full paths beginning with CurrentPath; that prefix is stripped
-				// below to keep only the file name.
+				// GetFiles returns full paths, whose form differs between systems (Mono gives
+				// "\tmp\docs\/a.txt" for "\tmp\docs\"); only the file name is kept below.
 				foreach (string fFile in Directory.GetFiles(CurrentPath))
 				{
 					FileCount ++;
 					// Retreive the file name with its extension
-					fName = fFile.Replace(CurrentPath, "");
+					fName = Path.GetFileName(fFile);
 					// Get the file extension
 					int lenName = fName.LastIndexOf(FileSep);
 					fExt = ""; // Assume No extension
