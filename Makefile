@@ -10,9 +10,13 @@ build:
 	ln -sf zbff.dll stubs/bin/user32.dll
 	mcs -nologo -target:library -r:System.Windows.Forms.dll -r:System.Drawing.dll -out:stubs/bin/ZbffStub.dll stubs/ZbffStub.cs
 
-# Each run has a registry of its own.
+# Each run has a registry of its own. Mono reads the region once a process, so the French texts
+# get a run of their own.
+NUNIT = $(MONO_ENV) MONO_REGISTRY_PATH=$$(mktemp -d) xvfb-run -a nunit-console -nologo -noresult tests/bin/Debug/zExplorer.Tests.dll
+
 test: build
-	$(MONO_ENV) MONO_REGISTRY_PATH=$$(mktemp -d) xvfb-run -a nunit-console -nologo -noresult tests/bin/Debug/zExplorer.Tests.dll
+	$(NUNIT)
+	LANG=fr_FR.UTF-8 $(NUNIT) -run=zExplorer.Tests.JobTests.TextsFollowTheRegion
 
 run: build
 	$(MONO_ENV) $(XVFB) mono src/zExplorer/bin/Debug/zExplorer.exe

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -89,15 +90,55 @@ namespace zExplorer.Tests
 			get { return (string)Registry.GetValue(Key, "DefaultPathName", null); }
 		}
 
-		public List<string> Column(int Index)
+		// The grid's rows as "name | size | extension", in name order.
+		public List<string> Rows()
 		{
 			List<string> Values = new List<string>();
 			foreach (DataGridViewRow Row in Field<DataGridView>("GRID_Content").Rows)
 			{
-				Values.Add((string)Row.Cells[Index].Value);
+				Values.Add(Row.Cells[1].Value + " | " + Row.Cells[2].Value + " | " + Row.Cells[4].Value);
 			}
 			Values.Sort(StringComparer.Ordinal);
 			return Values;
+		}
+
+		// A double-click on the grid's row of that file.
+		public void Open(string Name)
+		{
+			DataGridView Grid = Field<DataGridView>("GRID_Content");
+			foreach (DataGridViewRow Row in Grid.Rows)
+			{
+				if ((string)Row.Cells[1].Value == Name)
+				{
+					typeof(DataGridView).GetMethod("OnCellMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid,
+						new object[] { new DataGridViewCellMouseEventArgs(1, Row.Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)) });
+				}
+			}
+			Settle();
+		}
+
+		// Drags the splitter by Shift pixels with the mouse.
+		public void DragSplitter(int Shift)
+		{
+			Button Splitter = Field<Button>("SPLIT_Vert");
+			foreach (string Event in new[] { "OnMouseDown", "OnMouseMove", "OnMouseUp" })
+			{
+				typeof(Control).GetMethod(Event, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Splitter,
+					new object[] { new MouseEventArgs(MouseButtons.Left, 1, Event == "OnMouseDown" ? 0 : Shift, 5, 0) });
+			}
+			Settle();
+		}
+
+		// The tree's drop of one folder item onto another.
+		public void Drag(int Folder, int Target)
+		{
+			BF.DRAGFOLDER Drop = new BF.DRAGFOLDER();
+			Drop.Dragfolder = Folder;
+			Drop.Targetfolder = Target;
+			IntPtr LParam = Marshal.AllocHGlobal(Marshal.SizeOf(Drop));
+			Marshal.StructureToPtr(Drop, LParam, false);
+			Notify(BFFN_TVDRAGTO, LParam);
+			Marshal.FreeHGlobal(LParam);
 		}
 
 		// Selects a folder by code, as the tree does when it is told to jump there.

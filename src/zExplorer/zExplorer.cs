@@ -204,12 +204,13 @@ namespace zExplorer
 											OrgName = ParentName + OrgName;
 											if (BF.RenameFolder(FdName, OrgName))
 											{
-												// The renamed folder becomes the remembered path.
-												UpdateRegistry(OrgName);
 												// Get the new selection path
 												int iFolder = BF.ClickPath(Tvh);
 												// And update the detail list
 												BF.RenameFolder(Tvh, iFolder, OrgName);
+												// The renamed folder becomes the remembered path;
+												// the status bar shows the tree's new path.
+												UpdateRegistry(OrgName);
 											}
 										}
 									}
