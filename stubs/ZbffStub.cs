@@ -370,39 +370,41 @@ namespace Stubs
 		{
 			string Source = RealPath(file);
 			string Trash = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Trash");
-			string Name = Path.GetFileName(Source);
+			string Info = null, Target;
 			try
 			{
 				Directory.CreateDirectory(Path.Combine(Trash, "files"));
 				Directory.CreateDirectory(Path.Combine(Trash, "info"));
-				for (int i = 2; File.Exists(Path.Combine(Trash, "info/" + Name + ".trashinfo")) || File.Exists(Path.Combine(Trash, "files/" + Name))
-					|| Directory.Exists(Path.Combine(Trash, "files/" + Name)); i++)
+				// A name already in the trash gets a number: "old", "old.2", "old.3"...
+				for (int i = 1; ; i++)
 				{
-					Name = Path.GetFileName(Source) + "." + i;
+					string Name = Path.GetFileName(Source) + (i == 1 ? "" : "." + i);
+					Info = Path.Combine(Trash, "info/" + Name + ".trashinfo");
+					Target = Path.Combine(Trash, "files/" + Name);
+					if (!File.Exists(Info) && !File.Exists(Target) && !Directory.Exists(Target))
+					{
+						break;
+					}
 				}
-				string Info = Path.Combine(Trash, "info/" + Name + ".trashinfo");
 				File.WriteAllText(Info, "[Trash Info]\nPath=" + Uri.EscapeUriString(Source)
 					+ "\nDeletionDate=" + DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss") + "\n");
-				try
+				if (Directory.Exists(Source))
 				{
-					if (Directory.Exists(Source))
-					{
-						Directory.Move(Source, Path.Combine(Trash, "files/" + Name));
-					}
-					else
-					{
-						File.Move(Source, Path.Combine(Trash, "files/" + Name));
-					}
+					Directory.Move(Source, Target);
 				}
-				catch (Exception)
+				else
 				{
-					File.Delete(Info);
-					return 1;
+					File.Move(Source, Target);
 				}
 				return 0;
 			}
 			catch (Exception)
 			{
+				// The .trashinfo of an item that could not be moved goes again.
+				if (Info != null)
+				{
+					File.Delete(Info);
+				}
 				return 1;
 			}
 		}
