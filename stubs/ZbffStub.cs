@@ -20,12 +20,12 @@ namespace Stubs
 		delegate void RegisterFn(string name, IntPtr fn);
 		delegate int IntFn();
 		delegate void SetPropertyFn(IntPtr hWnd, int item, int value);
-		delegate string PathFn(IntPtr hWnd);
+		delegate IntPtr PathFn(IntPtr hWnd);
 		delegate int HandleFn(IntPtr hWnd);
 		delegate void RenameFn(IntPtr hWnd, int item, string folder);
 		delegate int ResetFn(IntPtr hWnd, string text, int pidl, int expand);
 		delegate int JumpFn(IntPtr hWnd, string folder);
-		delegate string FolderFn(IntPtr hWnd, int item);
+		delegate IntPtr FolderFn(IntPtr hWnd, int item);
 		delegate int FileFn(string file);
 		delegate int MoveFn(string folder, string target);
 		delegate IntPtr BrowserFn(uint exStyle, string folder, uint style, int x, int y, int w, int h, IntPtr parent, int id);
@@ -53,6 +53,8 @@ namespace Stubs
 		// Each folder node by its item number, which is never 0.
 		static Dictionary<int, TreeNode> items = new Dictionary<int, TreeNode>();
 		static int lastItem;
+		// The text of the last path answer, which the control keeps until its next one.
+		static IntPtr answer;
 
 		public static void Init(IntPtr register)
 		{
@@ -273,10 +275,17 @@ namespace Stubs
 			}
 		}
 
-		static string Bff_GetPath(IntPtr hWnd)
+		static IntPtr Answer(string text)
+		{
+			Marshal.FreeHGlobal(answer);
+			answer = Marshal.StringToHGlobalAnsi(text);
+			return answer;
+		}
+
+		static IntPtr Bff_GetPath(IntPtr hWnd)
 		{
 			TreeView TreeView = Tree(hWnd);
-			return TreeView == null || TreeView.SelectedNode == null ? null : TreeView.SelectedNode.Name;
+			return Answer(TreeView == null || TreeView.SelectedNode == null ? null : TreeView.SelectedNode.Name);
 		}
 
 		static int Bff_ClickPath(IntPtr hWnd)
@@ -285,10 +294,10 @@ namespace Stubs
 			return TreeView == null || TreeView.SelectedNode == null ? 0 : (int)TreeView.SelectedNode.Tag;
 		}
 
-		static string Bff_ClickFolder(IntPtr hWnd, int item)
+		static IntPtr Bff_ClickFolder(IntPtr hWnd, int item)
 		{
 			TreeNode Node;
-			return items.TryGetValue(item, out Node) ? Node.Name : null;
+			return Answer(items.TryGetValue(item, out Node) ? Node.Name : null);
 		}
 
 		static void Bff_RenameFolder(IntPtr hWnd, int item, string folder)

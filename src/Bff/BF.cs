@@ -57,8 +57,10 @@ namespace Bff
 		[DllImport(BF.zBff, EntryPoint = "Bff_SetProperty")]
 		public static extern void SetProperty(IntPtr hWnd, int Item, int value);
 
+		// The control keeps the text that Bff_GetPath and Bff_ClickFolder return, so the callers
+		// copy it and never free it.
 		[DllImport(BF.zBff, EntryPoint = "Bff_GetPath")]
-		public static extern string Bff_GetPath(
+		public static extern IntPtr Bff_GetPath(
 			IntPtr hWnd);
 
 		[DllImport(BF.zBff, EntryPoint = "Bff_ClickPath")]
@@ -84,7 +86,7 @@ namespace Bff
 			string sFolderName);
 
 		[DllImport(BF.zBff, EntryPoint = "Bff_ClickFolder")]
-		public static extern string ClickFolder(
+		public static extern IntPtr ClickFolder(
 			IntPtr hTreeView,
 			int	FolderItem);
 
@@ -240,7 +242,7 @@ namespace Bff
 		}
 		public static string GetPath()
 		{
-			return Bff_GetPath(GetTreeViewHandle());
+			return Marshal.PtrToStringAnsi(Bff_GetPath(GetTreeViewHandle()));
 		}
 		public static bool IsValidName(string sNameToCheck)
 		{
@@ -301,7 +303,7 @@ namespace Bff
 			{
 				FolderItem = ClickPath(GetTreeViewHandle());
 			}
-			return ClickFolder(GetTreeViewHandle(),FolderItem);
+			return Marshal.PtrToStringAnsi(ClickFolder(GetTreeViewHandle(),FolderItem));
 		}
 	}
 }
