@@ -32,6 +32,9 @@ namespace zExplorer.Tests
 			}
 			// No file system takes a NUL in a name.
 			Assert.IsFalse(BF.IsValidName("bad\0name"));
+			// A separator would make the probe nest folders, and none is left behind.
+			Assert.IsFalse(BF.IsValidName(sName + "\\sub"));
+			Assert.IsFalse(Directory.Exists(Path.GetTempPath() + sName));
 		}
 
 		[Test]

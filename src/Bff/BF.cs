@@ -254,7 +254,8 @@ namespace Bff
 			try
 			{
 				System.IO.DirectoryInfo DI = new System.IO.DirectoryInfo(sPath);
-				if(DI.Exists)
+				// A folder name holds no separator; the probe would create nested folders for it.
+				if(sNameToCheck.IndexOfAny(new char[] {'\\', '/'}) > -1 || DI.Exists)
 				{
 					isValid = false;
 					return isValid;
