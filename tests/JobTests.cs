@@ -78,7 +78,10 @@ namespace zExplorer.Tests
 				// A selection by code stores nothing.
 				Assert.AreEqual(Explorer.Win(Root) + "\\", Explorer.Stored);
 				Assert.AreEqual(Explorer.Win(Root), Explorer.Status);
+				Image Shown = (Image)Explorer.Field<DataGridView>("GRID_Content").Rows[0].Cells[0].Value;
 				Explorer.Notify(Explorer.BFFN_CLICK_PATH, IntPtr.Zero);
+				// The refresh releases the icons of the rows that it replaces.
+				Assert.Throws<ArgumentException>(() => { int Width = Shown.Width; });
 				Assert.AreEqual(Explorer.Win(Docs) + "\\", Explorer.Stored);
 				Assert.AreEqual(Explorer.Win(Docs), Explorer.Status);
 			}

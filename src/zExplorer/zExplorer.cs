@@ -314,7 +314,11 @@ namespace zExplorer
 		//----------------------------------------------------------------------
 		private void ClearFolderContent()
 		{
-			// Clear the DataGridview
+			// Clear the DataGridview, releasing the icon bitmap of each row
+			foreach (DataGridViewRow Row in GRID_Content.Rows)
+			{
+				((Image)Row.Cells[0].Value).Dispose();
+			}
 			GRID_Content.Rows.Clear();
 		}
 
@@ -358,8 +362,10 @@ namespace zExplorer
 					// Get the file information
 					fPath = CurrentPath + fName;
 					FileInfo Finf = new FileInfo(fPath);
-					// Retreive the file associated icon
-					Bitmap iBmap = (Icon.ExtractAssociatedIcon(fPath)).ToBitmap();
+					// Retreive the file associated icon; the row keeps only its bitmap
+					Icon fIcon = Icon.ExtractAssociatedIcon(fPath);
+					Bitmap iBmap = fIcon.ToBitmap();
+					fIcon.Dispose();
 					// Add the row fields
 					GRID_Content.Rows.Add(iBmap,
 										  (fName),
