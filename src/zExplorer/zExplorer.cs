@@ -198,7 +198,7 @@ namespace zExplorer
 										string ParentName = CompletePath(Path.GetDirectoryName(FdName));
 										NewName = ParentName + NewName;
 										// If the name is already taken nothing is renamed, but the
-										// editing style is still restored below.
+										// editing style is still cleared below.
 										if (!Directory.Exists(NewName))
 										{
 											OrgName = ParentName + OrgName;
@@ -216,8 +216,8 @@ namespace zExplorer
 									}
 								}
 							}
-							// Restore the label editing style of the tree view
-							Api.SetWindowLong(Tvh, GWL_STYLE, Api.GetWindowLong(Tvh, GWL_STYLE) | TVS_EDITLABELS);
+							// Clear the label editing style again, so that a plain click starts no edit
+							Api.SetWindowLong(Tvh, GWL_STYLE, Api.GetWindowLong(Tvh, GWL_STYLE) & ~TVS_EDITLABELS);
 							break;
 						case BFFN_TVDRAGTO:			// Drag item to target
 							// For BFFN_TVDRAGTO, LParam points to a BF.DRAGFOLDER naming the
