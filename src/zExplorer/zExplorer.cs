@@ -388,10 +388,16 @@ namespace zExplorer
 		//----------------------------------------------------------------------
 		// Display a context menu for jump to path item
 		//----------------------------------------------------------------------
+		ContextMenuStrip cMenu;	// The last menu shown, released when the next one is made
+
 		private void ShowTreeViewContextMenu()
 		{
+			if (cMenu != null)
+			{
+				cMenu.Dispose();
+			}
 			// Create the context menu
-			ContextMenuStrip cMenu = new ContextMenuStrip();
+			cMenu = new ContextMenuStrip();
 			// Add the menu items
 			cMenu.Items.Add(BF.MenuItemCreate(), null, new EventHandler(OnNewFolder));
 			cMenu.Items.Add(BF.MenuItemRename(), null, new EventHandler(OnRenameFolder));
