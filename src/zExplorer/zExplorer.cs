@@ -58,8 +58,8 @@ namespace zExplorer
 		private void MAIN_Form_Load(object sender, EventArgs e)
 		{
 			// Get the last known path
-			zDefaultPathName = (string)Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\zBff",
-																	 "DefaultPathName",
+			zDefaultPathName = (string)Microsoft.Win32.Registry.GetValue(BF.Bff_RegistryKey,
+																	 BF.Bff_RegistryPath,
 																	 "");
 			// Initial setup for BZFF navigation control
 			BF.CtrlHandle = BF.zBrowser(0x00020000u,
@@ -70,7 +70,7 @@ namespace zExplorer
 								     ZBFF_Container.Width,
 								     ZBFF_Container.Height,
 								     this.Handle,
-								     777);
+								     BF.ID_ZBFF);
 			// Update and set zBff colors
 			BF.SetProperty(BF.CtrlHandle, BFPR_TBK_COLOR,     Api.RGB(255, 255, 255));
 			BF.SetProperty(BF.CtrlHandle, BFPR_TXT_COLOR,     Api.RGB(  0,   0,   0));
@@ -127,14 +127,14 @@ namespace zExplorer
 			bool Done = false;
 
 			//Update the default registry PathName key
-			Microsoft.Win32.Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\zBff",
-												   "DefaultPathName",
+			Microsoft.Win32.Registry.SetValue(BF.Bff_RegistryKey,
+												   BF.Bff_RegistryPath,
 												   Usepath);
 
 			// The value is read back so that true means the registry holds exactly Usepath; the
 			// status bar is refreshed only then.
-			if (Usepath == (string)Microsoft.Win32.Registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\zBff",
-													                        "DefaultPathName",
+			if (Usepath == (string)Microsoft.Win32.Registry.GetValue(BF.Bff_RegistryKey,
+													                        BF.Bff_RegistryPath,
 					                                                ""))
 			{
 				UpdateStatusMessage();
@@ -151,10 +151,10 @@ namespace zExplorer
 			switch (m.Msg)
 			{
 				case WM_COMMAND:
-				// 777 is the control ID passed last to BF.zBrowser in MAIN_Form_Load. The low word
-				// of WParam must match it, and the high word carries the BFFN_ notification code.
+				// BF.ID_ZBFF is the control ID passed last to BF.zBrowser in MAIN_Form_Load. The low
+				// word of WParam must match it, and the high word carries the BFFN_ notification code.
 				// Other WM_COMMAND messages go straight to base.WndProc.
-				if (Api.LoWrd((uint)m.WParam.ToInt32()) == 777 /* BFFCTRLID */)
+				if (Api.LoWrd((uint)m.WParam.ToInt32()) == BF.ID_ZBFF)
 				{
 					// Get the command type
 					bool bUpdateTable = false;
