@@ -306,7 +306,7 @@ namespace zExplorer
 		//----------------------------------------------------------------------
 		private string FormatDate(DateTime fDate)
 		{
-			return fDate.ToShortDateString().ToString();
+			return fDate.ToShortDateString();
 		}
 
 		//----------------------------------------------------------------------
@@ -371,7 +371,7 @@ namespace zExplorer
 										  (fName),
 										  (FormatSize(Finf.Length) + " Kb"),
 					                      (FormatDate(Finf.LastWriteTime)),
-					                      (fExt.TrimStart('.')));
+					                      (fExt));
 				}
 
 				// Update registry
