@@ -281,12 +281,12 @@ namespace Bff
 		/// Any failure of the move, such as a missing source, an existing target or a locked
 		/// folder, returns false instead of throwing.
 		/// </summary>
-		public static bool RenameFolder(string sWasOldName, string sWasNewName)
+		public static bool RenameFolder(string sOldName, string sNewName)
 		{
 			bool Success = true;
 			try
 			{
-				System.IO.Directory.Move(sWasOldName, sWasNewName);
+				System.IO.Directory.Move(sOldName, sNewName);
 			}
 			catch
 			{

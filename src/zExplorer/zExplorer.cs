@@ -351,13 +351,13 @@ namespace zExplorer
 					// Retreive the file name with its extension
 					fName = Path.GetFileName(fFile);
 					// Get the file extension
-					int lenName = fName.LastIndexOf(FileSep);
+					int iFileSep = fName.LastIndexOf(FileSep);
 					fExt = ""; // Assume No extension
-					if (lenName > -1)
+					if (iFileSep > -1)
 					{
 						// The extension is the text after the last dot, lowercased and without the
 						// dot: "Photo.JPG" -> "jpg", "a.tar.gz" -> "gz", "README" -> "".
-						fExt = fName.Substring(lenName, fName.Length - lenName).ToLower().TrimStart('.');
+						fExt = fName.Substring(iFileSep, fName.Length - iFileSep).ToLower().TrimStart('.');
 					}
 					// Get the file information
 					fPath = CurrentPath + fName;
@@ -418,7 +418,7 @@ namespace zExplorer
 			// Get the full path name of the new folder
 			string FolderName = CompletePath(BF.GetTreeViewFolder(0)) + BF.NewFolder();
 			// Create the new folder then, if it were created, edit its name
-			bool BffCreated = true;
+			bool bCreated = true;
 			DirectoryInfo dInfo = new DirectoryInfo(FolderName);
 			try
 			{
@@ -426,7 +426,7 @@ namespace zExplorer
 				{
 					// An existing folder with that name is not reused, so nothing is selected or
 					// edited.
-					BffCreated = false;
+					bCreated = false;
 				}
 				else
 				{
@@ -437,9 +437,9 @@ namespace zExplorer
 			{
 				// Any failure to create the folder is swallowed and likewise skips selection and
 				// editing.
-				BffCreated = false;
+				bCreated = false;
 			}
-			if (BffCreated)
+			if (bCreated)
 			{
 				// Order matters: select the new folder, refresh the list and registry, then open
 				// the label editor on it. The typed name then arrives as BFFN_TVLBLEND.
