@@ -53,7 +53,7 @@ namespace zExplorer
 		}
 
 		//----------------------------------------------------------------------
-		// Estsablish the defauit path
+		// Establish the default path
 		//----------------------------------------------------------------------
 		private void MAIN_Form_Load(object sender, EventArgs e)
 		{
@@ -61,7 +61,7 @@ namespace zExplorer
 			zDefaultPathName = (string)Microsoft.Win32.Registry.GetValue(BF.Bff_RegistryKey,
 																	 BF.Bff_RegistryPath,
 																	 "");
-			// Initial setup for BZFF navigation control
+			// Initial setup for zBff navigation control
 			BF.CtrlHandle = BF.zBrowser(0x00020000u,
 								     zDefaultPathName,
 								     0x50000000u,
@@ -109,7 +109,7 @@ namespace zExplorer
 		//----------------------------------------------------------------------
 		// Complete the path
 		//----------------------------------------------------------------------
-		//   Use: Complete or sat current folder name with a terminating back
+		//   Use: Complete or set current folder name with a terminating back
 		//        slash.
 		//----------------------------------------------------------------------
 		private string CompletePath(string UsePath)
@@ -274,7 +274,7 @@ namespace zExplorer
 					}
 					catch
 					{
-						// The xtension is not associated to any application
+						// The extension is not associated to any application
 						string MessageText = BF.NoFileAssociationMsg().Replace("@", ((string)GRID_Content.Rows[e.RowIndex].Cells[1].Value).ToUpper());
 						// Any exception from the two calls above lands here; the "@" in the
 						// message is replaced by the file name in upper case.
@@ -348,7 +348,7 @@ namespace zExplorer
 				foreach (string fFile in Directory.GetFiles(CurrentPath))
 				{
 					FileCount ++;
-					// Retreive the file name with its extension
+					// Retrieve the file name with its extension
 					fName = Path.GetFileName(fFile);
 					// Get the file extension
 					int iFileSep = fName.LastIndexOf(FileSep);
@@ -362,7 +362,7 @@ namespace zExplorer
 					// Get the file information
 					fPath = CurrentPath + fName;
 					FileInfo Finf = new FileInfo(fPath);
-					// Retreive the file associated icon; the row keeps only its bitmap
+					// Retrieve the file associated icon; the row keeps only its bitmap
 					Icon fIcon = Icon.ExtractAssociatedIcon(fPath);
 					Bitmap iBmap = fIcon.ToBitmap();
 					fIcon.Dispose();
@@ -487,9 +487,9 @@ namespace zExplorer
 			DeleteFolderForm.Dispose();
 		}
 		//----------------------------------------------------------------------
-		// Spliters
+		// Splitters
 		//----------------------------------------------------------------------
-		bool SplitVertMoving;	// Persist the vertical spliter mouse down
+		bool SplitVertMoving;	// Persist the vertical splitter mouse down
 		int xSplitVert;			// Manage vertical split: Gravity coordinates
 		int ySplitVert;
 
@@ -507,7 +507,7 @@ namespace zExplorer
 				// Vertical motion alone moves nothing.
 				if (e.X != xSplitVert)
 				{
-					// Move the vertical spliter
+					// Move the vertical splitter
 					Rectangle rcClient = this.ClientRectangle;
 					// The tree pane must stay wider than 80 pixels, and the splitter must stay
 					// inside the client area.
@@ -550,7 +550,7 @@ namespace zExplorer
 			if (SPLIT_Vert.Location.X > xTVW)
 			{
 				int yTVH = NewRect.Bottom - STATUS_Main.Height;
-				// Adjust the top spliter and its width
+				// Fit the tree, the splitter and the grid to the client area
 				ZBFF_Container.Width = xTVW;
 				ZBFF_Container.Height = yTVH;
 				SPLIT_Vert.Location = new Point(xTVW, 0);
@@ -563,7 +563,7 @@ namespace zExplorer
 		}
 
 		//----------------------------------------------------------------------
-		// Upadate the window title depending the current selected path
+		// Update the status bar with the current selected path
 		//----------------------------------------------------------------------
 		private void UpdateStatusMessage()
 		{
